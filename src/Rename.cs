@@ -1,0 +1,19 @@
+using UnityEngine;
+
+[ExecuteInEditMode()]
+public class Rename : MonoBehaviour {
+	/// <summary>
+	/// Disabling does not stop Start from running; Start still runs once. With ExecuteInEditMode
+	/// this renames the children in the editor too.
+	/// </summary>
+	void Awake() {
+		enabled = false;
+	}
+	void Start (){
+		Transform[] children = gameObject.GetComponentsInChildren<Transform>();
+		// Starts at 1 because the array includes this object's own transform at index 0.
+		for (int i=1;i<children.Length;i++) {
+			children[i].name = gameObject.name+"_"+i;
+		}
+	}
+}
