@@ -79,3 +79,21 @@ public class GameController : MonoBehaviour {
 		}
 	}
 }
+
+/// <summary>
+/// A bot in the race and its lap count.
+/// </summary>
+public struct botCar {
+	public Transform tform;
+	public CarAI ai;
+	public int lap;
+}
+
+/// <summary>
+/// The player's kart and its lap count.
+/// </summary>
+public struct playerCar {
+	public Transform tform;
+	public CarPlayer cp;
+	public int lap;
+}
