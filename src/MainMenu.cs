@@ -332,6 +332,8 @@ public class MainMenu : ParentInterface {
 	}
 
 	void OnGUI() {
+		// Drawn first, so the banner and the buttons stand over the background.
+		DrawBackground();
 		base.OnGUI ();
 		// While a scene loads, only the loading text shows, so no second load can start.
 		if (Application.isLoadingLevel) {
@@ -352,8 +354,6 @@ public class MainMenu : ParentInterface {
 				break;
 			}
 		}
-		// Drawn last in this handler, after the buttons.
-		DrawBackground();
 	}
 
 	private bool GetMusicButton() {

@@ -3,12 +3,9 @@ using UnityEngine;
 [ExecuteInEditMode()]
 public class Rename : MonoBehaviour {
 	/// <summary>
-	/// Disabling does not stop Start from running; Start still runs once. With ExecuteInEditMode
-	/// this renames the children in the editor too.
+	/// Runs once, while enabled, and names each child after this object and its number. With
+	/// ExecuteInEditMode this renames the children in the editor too.
 	/// </summary>
-	void Awake() {
-		enabled = false;
-	}
 	void Start (){
 		Transform[] children = gameObject.GetComponentsInChildren<Transform>();
 		// Starts at 1 because the array includes this object's own transform at index 0.
