@@ -73,13 +73,16 @@ public class CarAI : CarEngine
     /// </summary>
     void CarIsStaying()
     {
-        // The threshold is on squared speed, so 2 means about 1.41 units per second. The timer is
-        // never cleared while moving, so slow moments add up across the lap until a reset clears
-        // it.
+        // The threshold is on squared speed, so 2 means about 1.41 units per second. Moving
+        // faster clears the timer, so only stayTime slow seconds in a row count.
         if (rbody.velocity.sqrMagnitude < 2)
         {
             stayTimer += Time.deltaTime;
             
+        }
+        else
+        {
+            stayTimer = 0;
         }
         if(stayTimer > stayTime)
         {

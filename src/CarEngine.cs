@@ -334,9 +334,9 @@ public class CarEngine : MonoBehaviour {
 		tempDrag										= Vector3.Scale(dragMultiplier, carDrag);
 		
 		// Handbrake engaged (x below its reference): reduced sideways grip, plus extra forward
-		// drag when moving along the nose.
+		// drag when moving along the nose. At rest there is no sideways drag to scale.
 		if(initialDragMultiplierX > dragMultiplier.x) {
-			tempDrag.x									= tempDrag.x / (relativeVelocity.magnitude/(topSpeed / (1f+(2f*handbrakeXDragFactor))));
+			if(relativeVelocity.magnitude > 0)	tempDrag.x	= tempDrag.x / (relativeVelocity.magnitude/(topSpeed / (1f+(2f*handbrakeXDragFactor))));
 			tempDrag.z									= tempDrag.z * (1f + Mathf.Abs(Vector3.Dot(rbody.velocity.normalized, tform.forward)));;
 			
 			tempDrag									+= rbody.velocity * Mathf.Clamp01(rbody.velocity.magnitude / topSpeed);
@@ -415,10 +415,9 @@ public class CarEngine : MonoBehaviour {
 			}
 		}
 		
-		// World-space z speed halved since the last step (a hit, for example) cuts power. Ignored
-		// below 1 m/s.
-		if(Mathf.Abs(rbodyVelocity.z) > 1) {
-			if(Mathf.Abs(rbodyVelocity.z * 0.5f) > Mathf.Abs(rbody.velocity.z)) {
+		// Speed halved since the last step (a hit, for example) cuts power. Ignored below 1 m/s.
+		if(rbodyVelocity.magnitude > 1) {
+			if(rbodyVelocity.magnitude * 0.5f > rbody.velocity.magnitude) {
 				currentEnginePower = 0;
 			}
 		}

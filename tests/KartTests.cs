@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -25,12 +26,25 @@ public class KartTests : Play {
 		Load(2);
 		Assert.Equal(4, GameObject.Find("Player").GetComponentsInChildren<WheelCollider>().Length);
 		Rigidbody body = GameObject.Find("Player").rigidbody;
+		FieldInfo handbrake = typeof(CarEngine).GetField("handbrake", BindingFlags.NonPublic | BindingFlags.Instance);
+		handbrake.SetValue(body.GetComponent<CarPlayer>(), true);
+		body.velocity = Vector3.zero;
+		Host.Frame();
+		Assert.False(float.IsNaN(body.velocity.z));
+		handbrake.SetValue(body.GetComponent<CarPlayer>(), false);
+		body.transform.rotation = Quaternion.Euler(0, 90, 0);
 		Host.Press(700, 300);
 		Host.Frames(1500);
-		Assert.Equal(25, body.velocity.z, 0);
+		Assert.Equal(25, body.velocity.x, 0);
+		// Heading along x, a sideways knock that fades again is no hit.
+		body.velocity = new Vector3(25, 0, 2);
+		Host.Frame();
+		body.velocity = new Vector3(25, 0, 0.5f);
+		Host.Frames(25);
+		Assert.True(body.velocity.x > 24);
 		Host.Press(100, 300);
 		Host.Frames(600);
-		Assert.True(body.velocity.z < -1);
+		Assert.True(body.velocity.x < -1);
 	}
 
 	[Fact]
@@ -60,6 +74,16 @@ public class KartTests : Play {
 		Load(2);
 		Host.Frames(600);
 		CarAI bot = Get<CarAI>("Bot2");
+		// Short stays with driving between them don't add up to a reset.
+		for (int stay = 0; stay < 2; stay++) {
+			Host.Frames(100);
+			Vector3 held = bot.transform.position;
+			for (int i = 0; i < 100; i++) {
+				bot.rigidbody.velocity = Vector3.zero;
+				Host.Frame();
+			}
+			Assert.True(Vector3.Distance(bot.transform.position, held) < 1);
+		}
 		int target = bot.cnp;
 		for (int i = 0; i < 160; i++) {
 			bot.rigidbody.velocity = Vector3.zero;
