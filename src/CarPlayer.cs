@@ -10,6 +10,10 @@ public class CarPlayer : CarEngine {
 
 	Vector3[] checkPoints;
 	public int ccp;
+	/// <summary>
+	/// How many times every checkpoint has been passed in order.
+	/// </summary>
+	public int rounds;
 	public float[] coefs;
 
 	public override void Start() {
@@ -54,6 +58,7 @@ public class CarPlayer : CarEngine {
 		// the last one.
 		if(col.tag == "CheckPoint" && Vector3.Distance(col.transform.position, checkPoints[ccp]) < 1f){
 			ccp =  (ccp + 1 >= checkPoints.Length ? 0 : ccp + 1);
+			if(ccp == 0) rounds++;
 			arrow.target = checkPoints[ccp];
 		}
 	}

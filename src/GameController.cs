@@ -49,8 +49,9 @@ public class GameController : MonoBehaviour {
 	}
 
 	public void NextPlayerLap(){
-		// A lap counts only after every checkpoint is passed and the target has wrapped to 0.
-		if(player.cp.ccp == 0){
+		// A lap counts only after every checkpoint is passed and the target has wrapped to 0, once
+		// for each such round (the first crossing, from the grid, needs none).
+		if(player.cp.ccp == 0 && player.cp.rounds > player.lap){
 			player.lap++;
 			// The race ends on lap 2. It is a win only if no bot has reached the player's lap
 			// count, and then 1000 is added and saved.
