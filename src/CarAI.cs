@@ -63,7 +63,6 @@ public class CarAI : CarEngine
         CarIsStaying();
 
       //AI doðru olsa bile kenar sürtünmesi ile yavaþlayýp kalabiliyor. Bu fonksiyon önlem almaktadýr.
-       Vector3 relVel = tform.InverseTransformDirection(rbody.velocity); //Absolutevariable
         base.Update();
 	}
 

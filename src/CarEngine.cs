@@ -255,7 +255,6 @@ public class CarEngine : MonoBehaviour {
 		tform.position				+= Vector3.up * 0.5f;
 		rbody.velocity				= Vector3.zero;
 		rbody.angularVelocity		= Vector3.zero;
-		rbody.angularVelocity		= Vector3.zero;
 		resetTimer					= 0;
 		currentEnginePower			= 0f;
 	}
@@ -337,7 +336,7 @@ public class CarEngine : MonoBehaviour {
 		// drag when moving along the nose. At rest there is no sideways drag to scale.
 		if(initialDragMultiplierX > dragMultiplier.x) {
 			if(relativeVelocity.magnitude > 0)	tempDrag.x	= tempDrag.x / (relativeVelocity.magnitude/(topSpeed / (1f+(2f*handbrakeXDragFactor))));
-			tempDrag.z									= tempDrag.z * (1f + Mathf.Abs(Vector3.Dot(rbody.velocity.normalized, tform.forward)));;
+			tempDrag.z									= tempDrag.z * (1f + Mathf.Abs(Vector3.Dot(rbody.velocity.normalized, tform.forward)));
 			
 			tempDrag									+= rbody.velocity * Mathf.Clamp01(rbody.velocity.magnitude / topSpeed);
 		} else {
@@ -553,7 +552,7 @@ public class CarEngine : MonoBehaviour {
 
 	bool HaveTheSameSign(float first, float second) {
 		// Mathf.Sign(0) returns 1, so zero counts as positive.
-		return (Mathf.Sign(first) != Mathf.Sign(second) ? false : true );
+		return Mathf.Sign(first) == Mathf.Sign(second);
 	}
 
 	float EvaluateSpeedToTurn(float speed)  {

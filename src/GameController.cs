@@ -76,7 +76,7 @@ public class GameController : MonoBehaviour {
 		}
 		else {
 			if(player.lap < 0) GUILayout.Label("Lap: " + (player.lap + 1) + " / 2" , style);
-			else GUILayout.Label("Lap: " + (player.lap) + " / 2" , style);
+			else GUILayout.Label("Lap: " + player.lap + " / 2" , style);
 		}
 	}
 }
