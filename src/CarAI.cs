@@ -13,7 +13,7 @@ public class CarAI : CarEngine
     /// </summary>
     public int cnp = 0;
     /// <summary>
-    /// PNP: previous npo
+    /// PNP: previous navpoint
     /// </summary>
     private int pnp;
     private Vector3[] navPoints;

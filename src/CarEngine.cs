@@ -359,14 +359,14 @@ public class CarEngine : MonoBehaviour {
 		// Grip falls with sideways speed and, when input opposes motion, with forward speed
 		// squared. The floor is friction/6 (integer division). Example: friction 100, sideways 3
 		// m/s gives extremum 70, asymptote 40.
-		float sqrVelo										= Mathf.Abs(relativeVelocity.x);
+		float sidewaysVelo									= Mathf.Abs(relativeVelocity.x);
 		float boostVelo										= 0;
 		if(!HaveTheSameSign(relativeVelocity.z, boost)) {
 			boostVelo										= relativeVelocity.z * relativeVelocity.z;
 		}
 		
-		wfc.extremumValue									= Mathf.Clamp(friction - (sqrVelo + boostVelo) * 10, (friction/6), friction);
-		wfc.asymptoteValue									= Mathf.Clamp(friction - (sqrVelo + boostVelo) * 20, (friction/6), friction);
+		wfc.extremumValue									= Mathf.Clamp(friction - (sidewaysVelo + boostVelo) * 10, (friction/6), friction);
+		wfc.asymptoteValue									= Mathf.Clamp(friction - (sidewaysVelo + boostVelo) * 20, (friction/6), friction);
 		
 		float brake											= 0;
 		// Coasting below 10 m/s: brake torque runs from 500 at rest down to 0 at 10 m/s. Example:
@@ -473,7 +473,7 @@ public class CarEngine : MonoBehaviour {
 			if(steer != 0) {
 				// Sin(90° - x) is cos x. Example: steer 1 gives 3/0.866 ≈ 3.46 as the pivot
 				// distance.
-				float turnr										= 3/Mathf.Sin((90-(steer*30)) * Mathf.Deg2Rad);
+				float turnr										= 3/Mathf.Sin((90-(steer*maximumTurn)) * Mathf.Deg2Rad);
 				// Yaw rate is forward speed over that distance, limited to ±(1 + mobility/5)
 				// rad/s.
 				float velo										= Mathf.Clamp(relativeVelocity.z / turnr, -1-mobility/5, 1 + mobility/5);
@@ -560,8 +560,8 @@ public class CarEngine : MonoBehaviour {
 		// standstill.
 		if(speed > topSpeed/2)	return minimumTurn;
 		
-		float normilized = 1-(speed / (topSpeed/2));
-		return minimumTurn + normilized * (maximumTurn - minimumTurn);	
+		float normalized = 1-(speed / (topSpeed/2));
+		return minimumTurn + normalized * (maximumTurn - minimumTurn);	
 	}
 
 	float EvaluateNormPower(float normPower) {

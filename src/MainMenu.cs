@@ -174,9 +174,9 @@ public class MainMenu : ParentInterface {
 
 			// Centres the grid. Each cell is a button plus half a default button of gap, and the
 			// block is half of (columns × cell) to the left of centre.
-			float firsRectStartX = Screen.width/2-LevelChooseColumns*
+			float firstRectStartX = Screen.width/2-LevelChooseColumns*
 				(levelButtonSizeX+Interface.defaultButtonSizeX/2)/2;
-			float firsRectStartY = Screen.height/2-LevelChooseRows*
+			float firstRectStartY = Screen.height/2-LevelChooseRows*
 				(levelButtonSizeY+Interface.defaultButtonSizeY/2)/2;
 			for (int i=0;i<Levels.Length;i++) {
 				// Rows come from the column count. LevelChooseRows only centres the grid
@@ -184,8 +184,8 @@ public class MainMenu : ParentInterface {
 				int row = i/LevelChooseColumns;
 				int col = i%LevelChooseColumns;
 				
-				float currentRectStartX = firsRectStartX+(levelButtonSizeX+Interface.defaultButtonSizeX/2)*col;
-				float currentRectStartY = firsRectStartY+(levelButtonSizeY+Interface.defaultButtonSizeY/2)*row;
+				float currentRectStartX = firstRectStartX+(levelButtonSizeX+Interface.defaultButtonSizeX/2)*col;
+				float currentRectStartY = firstRectStartY+(levelButtonSizeY+Interface.defaultButtonSizeY/2)*row;
 				
 				levelsRects[i] = new Rect(currentRectStartX,currentRectStartY,
 				                          levelButtonSizeX,levelButtonSizeY);
