@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Car AI zeki bir arabanýn  Base ile Extend edildiði, Arabaya toplanabilir ve Ýþlerlik kazandýran scriptleri nasýl
-/// Geliþtirdiðimizi gösteren kod bloðudur.
+/// Car AI zeki bir arabanın  Base ile Extend edildiği, Arabaya toplanabilir ve İşlerlik kazandıran scriptleri nasıl
+/// Geliştirdiğimizi gösteren kod bloğudur.
 /// 
 /// How to Add Script to The Car, how to addFunction, how to Make Script
 /// </summary>
@@ -22,7 +22,7 @@ public class CarAI : CarEngine
 
     public override void Awake()
     {
-        //Hangi NavPiontlarý kullanýcaðýmýzý belirttyioruz.
+        //Hangi NavPiontları kullanıcağımızı belirttyioruz.
         navPoints = GameController.NavPoints;
         base.Awake();
         
@@ -62,12 +62,12 @@ public class CarAI : CarEngine
         }
         CarIsStaying();
 
-      //AI doðru olsa bile kenar sürtünmesi ile yavaþlayýp kalabiliyor. Bu fonksiyon önlem almaktadýr.
+      //AI doğru olsa bile kenar sürtünmesi ile yavaşlayıp kalabiliyor. Bu fonksiyon önlem almaktadır.
         base.Update();
 	}
 
     /// <summary>
-    /// Arabanýn yolda yavaþlamasýný kontrol altýna alýr.
+    /// Arabanın yolda yavaşlamasını kontrol altına alır.
     /// 
     /// </summary>
     void CarIsStaying()
@@ -90,7 +90,7 @@ public class CarAI : CarEngine
 
     }
     /// <summary>
-    /// Ai nýn sýkýldýðýnda geri gitmesini saðlayan fonksiyon.
+    /// Ai nın sıkıldığında geri gitmesini sağlayan fonksiyon.
     /// </summary>
     void ReturnToNP()
     {
@@ -112,7 +112,7 @@ public class CarAI : CarEngine
     }
 
     void OnTriggerEnter(Collider col)
-    { // Tag belirleme iþlemi
+    { // Tag belirleme işlemi
         Vector3 relVel = tform.InverseTransformDirection(rbody.velocity); //Absolutevariable
         // Braking only starts when entering a stop zone faster than 10 forward; entering any other
         // trigger sets boost back to 1.
@@ -128,7 +128,7 @@ public class CarAI : CarEngine
 
     void OnTriggerStay(Collider col)
     {
-        //arabanýn anLýk Hýz deðiþkeni (Something, Transform direction)
+        //arabanın anLık Hız değişkeni (Something, Transform direction)
         Vector3 relVel = tform.InverseTransformDirection(rbody.velocity); //Absolutevariable
         // Once forward speed drops below 5 inside the zone, braking is released.
         if (col.tag == "Stop" && relVel.z < 5)
